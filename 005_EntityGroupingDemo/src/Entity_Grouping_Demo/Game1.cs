@@ -42,7 +42,7 @@ namespace Entity_Grouping_Demo
             Content.RootDirectory = "Content";	
 			// 333333 ticks of 100 ns is about 33.3 ms, so Update runs near 30 times a second.
 			TargetElapsedTime = TimeSpan.FromTicks(333333);
-			oldTouch = new TouchLocation ();
+			oldTouch = new TouchLocation (-1, TouchLocationState.Released, Vector2.Zero);
         }
 
         protected override void Initialize ()
