@@ -133,7 +133,7 @@ namespace Bounding_Box_Collision
 			else if (ship.velocityLinear.Y < SHIP_VEL)
 			{
 				ship.velocityLinear.Y += SHIP_ACCEL;
-				if (ship.velocityLinear.Y > SHIP_VEL) ship.velocityLinear.Y = SHIP_VEL;
+				if (ship.velocityLinear.Y > -SHIP_VEL) ship.velocityLinear.Y = -SHIP_VEL;
 			}
             base.Update(gameTime);
         }
