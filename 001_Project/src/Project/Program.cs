@@ -7,6 +7,7 @@ namespace Project
 		{
 			using (Game1 game = new Game1())
 			{
+				game.Components.Add(new Stubs.MouseTouch(game));
 				game.Run();
 			}
 		}

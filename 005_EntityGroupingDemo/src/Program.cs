@@ -1,0 +1,14 @@
+namespace Entity_Grouping_Demo
+{
+    static class Program
+    {
+        static void Main(string[] args)
+        {
+            using (Game1 game = new Game1())
+            {
+                game.Components.Add(new Stubs.MouseTouch(game));
+                game.Run();
+            }
+        }
+    }
+}
