@@ -25,12 +25,13 @@ namespace Tests
         }
 
         /// <summary>
-        /// Runs Update the given number of times, 1/30 s apart, at a fixed total time.
+        /// Runs Update the given number of times with a total game time of zero, so that nothing
+        /// timed by the clock (005's trash) spawns.
         /// </summary>
-        public static void Step(Game game, int times = 1, double totalSeconds = 0)
+        public static void Step(Game game, int times = 1)
         {
             for (int i = 0; i < times; i++)
-                Call(game, "Update", new GameTime(TimeSpan.FromSeconds(totalSeconds), TimeSpan.FromTicks(333333)));
+                Call(game, "Update", new GameTime(TimeSpan.Zero, TimeSpan.FromTicks(333333)));
         }
 
         /// <summary>
