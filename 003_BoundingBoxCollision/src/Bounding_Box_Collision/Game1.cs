@@ -161,9 +161,9 @@ namespace Bounding_Box_Collision
 			text = "Escapes:" + escapes;
 			spriteBatch.DrawString(font,text,new Vector2(600,50),Color.White);
 			// Equals 100 − 100·kills/collisions in form. With 10 intersections and 2 kills: 100 −
-			// 100/5 = 80. With no kills the division gives infinity and shows 100; with no
-			// collisions as well it gives NaN.
-			float score = 100-((100.0f/((float)collisions/(float)kills)));
+			// 100/5 = 80. With no kills the division gives infinity and shows 100; before any
+			// collision it shows 100 as well.
+			float score = collisions == 0 ? 100 : 100-((100.0f/((float)collisions/(float)kills)));
 			text = "Survival:" + score.ToString("N2") + "%";
 			spriteBatch.DrawString(font,text,new Vector2(600,75),Color.White);
 
