@@ -94,7 +94,8 @@ namespace GamerServices_Demo
                 // same texture instead of creating a new one every update.
                 if (picture == null)
                 {
-                    picture = Texture2D.FromStream(GraphicsDevice, profile.GetGamerPicture());
+                    using (System.IO.Stream stream = profile.GetGamerPicture())
+                        picture = Texture2D.FromStream(GraphicsDevice, stream);
                 }
 
                 // The label and value strings are rebuilt every frame, so changes such as sign-in
