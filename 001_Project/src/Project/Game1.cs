@@ -213,7 +213,7 @@ namespace Project
 		private void SaveData (SaveGameData data)
 		{
 			// Per-application store, so data survives restarts but is not shared with other apps.
-			IsolatedStorageFile storage = IsolatedStorageFile.GetUserStoreForApplication ();
+			using IsolatedStorageFile storage = IsolatedStorageFile.GetUserStoreForApplication ();
 			if (!storage.DirectoryExists (directory))
 				storage.CreateDirectory (directory);
 			
@@ -235,7 +235,7 @@ namespace Project
 		/// </returns>
 		private SaveGameData LoadData ()
 		{
-			IsolatedStorageFile storage = IsolatedStorageFile.GetUserStoreForApplication ();
+			using IsolatedStorageFile storage = IsolatedStorageFile.GetUserStoreForApplication ();
 
 			if (!storage.FileExists (filename))
 				return new SaveGameData ();
