@@ -119,18 +119,20 @@ namespace Geo_Position_Demo
         {
             GeoPositionStatusChangedEventArgs e = new GeoPositionStatusChangedEventArgs(Status);
             
-            // A handler removed between this check and the call can still run once, since the
-            // field is read twice.
-            if (this.StatusChangedHandler != null)
-                this.StatusChangedHandler(this, e);
+            // The field is read once, so a handler removed on another thread meanwhile can't
+            // leave a null delegate to call.
+            EventHandler<GeoPositionStatusChangedEventArgs> handler = this.StatusChangedHandler;
+            if (handler != null)
+                handler(this, e);
         }
 
         private void RaisePositionChanged()
         {
             GeoPositionChangedEventArgs<GeoCoordinate> e = new GeoPositionChangedEventArgs<GeoCoordinate>(current);
             
-            if (this.PositionChangedHandler != null)
-                this.PositionChangedHandler(this, e);
+            EventHandler<GeoPositionChangedEventArgs<GeoCoordinate>> handler = this.PositionChangedHandler;
+            if (handler != null)
+                handler(this, e);
         }
         #endregion
 
