@@ -49,27 +49,27 @@ namespace Geo_Position_Demo
             {
                 // Lock-free subscribe: combine into a new delegate and publish it only if no other
                 // thread swapped the field meanwhile; otherwise retry with the value that won.
-                EventHandler<GeoPositionChangedEventArgs<GeoCoordinate>> d = this.PositionChangedHandler;
-                EventHandler<GeoPositionChangedEventArgs<GeoCoordinate>> d2;
+                EventHandler<GeoPositionChangedEventArgs<GeoCoordinate>> handler = this.PositionChangedHandler;
+                EventHandler<GeoPositionChangedEventArgs<GeoCoordinate>> expected;
                 do
                 {
-                    d2 = d;
-                    EventHandler<GeoPositionChangedEventArgs<GeoCoordinate>> value2 = (EventHandler<GeoPositionChangedEventArgs<GeoCoordinate>>)Delegate.Combine(d2, value);
-                    d = Interlocked.CompareExchange<EventHandler<GeoPositionChangedEventArgs<GeoCoordinate>>>(ref this.PositionChangedHandler, value2, d2);
+                    expected = handler;
+                    EventHandler<GeoPositionChangedEventArgs<GeoCoordinate>> updated = (EventHandler<GeoPositionChangedEventArgs<GeoCoordinate>>)Delegate.Combine(expected, value);
+                    handler = Interlocked.CompareExchange(ref this.PositionChangedHandler, updated, expected);
                 }
-                while (d != d2);
+                while (handler != expected);
             }
             remove
             {
-                EventHandler<GeoPositionChangedEventArgs<GeoCoordinate>> d = this.PositionChangedHandler;
-                EventHandler<GeoPositionChangedEventArgs<GeoCoordinate>> d2;
+                EventHandler<GeoPositionChangedEventArgs<GeoCoordinate>> handler = this.PositionChangedHandler;
+                EventHandler<GeoPositionChangedEventArgs<GeoCoordinate>> expected;
                 do
                 {
-                    d2 = d;
-                    EventHandler<GeoPositionChangedEventArgs<GeoCoordinate>> value2 = (EventHandler<GeoPositionChangedEventArgs<GeoCoordinate>>)Delegate.Remove(d2, value);
-                    d = Interlocked.CompareExchange<EventHandler<GeoPositionChangedEventArgs<GeoCoordinate>>>(ref this.PositionChangedHandler, value2, d2);
+                    expected = handler;
+                    EventHandler<GeoPositionChangedEventArgs<GeoCoordinate>> updated = (EventHandler<GeoPositionChangedEventArgs<GeoCoordinate>>)Delegate.Remove(expected, value);
+                    handler = Interlocked.CompareExchange(ref this.PositionChangedHandler, updated, expected);
                 }
-                while (d != d2);
+                while (handler != expected);
             }
         }
         #endregion
@@ -193,27 +193,27 @@ namespace Geo_Position_Demo
         {
             add
             {
-                EventHandler<GeoPositionStatusChangedEventArgs> d = this.StatusChangedHandler;
-                EventHandler<GeoPositionStatusChangedEventArgs> d2;
+                EventHandler<GeoPositionStatusChangedEventArgs> handler = this.StatusChangedHandler;
+                EventHandler<GeoPositionStatusChangedEventArgs> expected;
                 do
                 {
-                    d2 = d;
-                    EventHandler<GeoPositionStatusChangedEventArgs> value2 = (EventHandler<GeoPositionStatusChangedEventArgs>)Delegate.Combine(d2, value);
-                    d = Interlocked.CompareExchange<EventHandler<GeoPositionStatusChangedEventArgs>>(ref this.StatusChangedHandler, value2, d2);
+                    expected = handler;
+                    EventHandler<GeoPositionStatusChangedEventArgs> updated = (EventHandler<GeoPositionStatusChangedEventArgs>)Delegate.Combine(expected, value);
+                    handler = Interlocked.CompareExchange(ref this.StatusChangedHandler, updated, expected);
                 }
-                while (d != d2);
+                while (handler != expected);
             }
             remove
             {
-                EventHandler<GeoPositionStatusChangedEventArgs> d = this.StatusChangedHandler;
-                EventHandler<GeoPositionStatusChangedEventArgs> d2;
+                EventHandler<GeoPositionStatusChangedEventArgs> handler = this.StatusChangedHandler;
+                EventHandler<GeoPositionStatusChangedEventArgs> expected;
                 do
                 {
-                    d2 = d;
-                    EventHandler<GeoPositionStatusChangedEventArgs> value2 = (EventHandler<GeoPositionStatusChangedEventArgs>)Delegate.Remove(d2, value);
-                    d = Interlocked.CompareExchange<EventHandler<GeoPositionStatusChangedEventArgs>>(ref this.StatusChangedHandler, value2, d2);
+                    expected = handler;
+                    EventHandler<GeoPositionStatusChangedEventArgs> updated = (EventHandler<GeoPositionStatusChangedEventArgs>)Delegate.Remove(expected, value);
+                    handler = Interlocked.CompareExchange(ref this.StatusChangedHandler, updated, expected);
                 }
-                while (d != d2);
+                while (handler != expected);
             }
         }
     }
