@@ -104,7 +104,7 @@ namespace Geo_Position_Demo
         public void Stop()
         {
             // Throws if Start was never called, because the timer is created only there.
-            timer.Change(-1, -1);
+            timer.Change(Timeout.Infinite, Timeout.Infinite);
             Status = GeoPositionStatus.Disabled;
             RaiseStatusChanged();
         }
@@ -178,7 +178,7 @@ namespace Geo_Position_Demo
             if (!newCoords.Equals(current.Location))
             {
                 // Identical coordinates raise no event and keep the old timestamp.
-                current = (new GeoPosition<GeoCoordinate>(DateTimeOffset.Now, newCoords));
+                current = new GeoPosition<GeoCoordinate>(DateTimeOffset.Now, newCoords);
                 //Fire the following events only once
                 if (Status != GeoPositionStatus.Ready)
                 {
