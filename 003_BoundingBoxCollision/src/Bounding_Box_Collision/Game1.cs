@@ -184,8 +184,6 @@ namespace Bounding_Box_Collision
 			// Full scaled size used as the shift distance for each probe.
 			int width = (int)(ship.image.Width*ship.scale);
 			int height = (int)(ship.image.Height*ship.scale);
-			int x = (int)ship.position.X-(width/2);
-			int y = (int)ship.position.Y-(height/2);
 			Rectangle[] detectors = new Rectangle[4];
 			detectors[0] = ship.Boundary();
 			detectors[0].Y -= height;
