@@ -244,9 +244,9 @@ namespace Bounding_Box_Collision
 		/// </summary>
 		float TargetAngle(double x1, double y1, double x2, double y2)
 		{
-			double B = x2 - x1;
-			double A = y2 - y1;
-			double angle = Math.Atan2(A,B);
+			double x = x2 - x1;
+			double y = y2 - y1;
+			double angle = Math.Atan2(y,x);
 			return (float)angle;
 		}
     }
