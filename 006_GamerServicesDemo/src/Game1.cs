@@ -208,7 +208,7 @@ namespace GamerServices_Demo
         private void print(int x, int y, string text, Color color)
         {
             spriteBatch.DrawString(font, text,
-                new Vector2((float)x, (float)y), color);
+                new Vector2(x, y), color);
         }
     }
 }

@@ -95,7 +95,7 @@ namespace GameLibrary
 			get { return p_size;   }
 			set { 
 				p_size = value;
-				origin = new Vector2((float)(p_size.X/2), (float)(p_size.Y/2));
+				origin = new Vector2(p_size.X/2, p_size.Y/2);
 			}
 		}
 

@@ -163,7 +163,7 @@ namespace Bounding_Box_Collision
 			// Equals 100 − 100·kills/collisions in form. With 10 intersections and 2 kills: 100 −
 			// 100/5 = 80. With no kills the division gives infinity and shows 100; before any
 			// collision it shows 100 as well.
-			float score = collisions == 0 ? 100 : 100-((100.0f/((float)collisions/(float)kills)));
+			float score = collisions == 0 ? 100 : 100-((100.0f/((float)collisions/kills)));
 			text = "Survival:" + score.ToString("N2") + "%";
 			spriteBatch.DrawString(font,text,new Vector2(600,75),Color.White);
 
