@@ -277,8 +277,7 @@ namespace GameLibrary
 		/// </summary>
 		public override float ModifyRotation( float original )
 		{
-			float twopi = MathHelper.TwoPi;
-			float angle = ((float) direction / (60.0f) ) * twopi;
+			float angle = (direction / 60.0f) * MathHelper.TwoPi;
 
 			return angle;
 		}
@@ -305,10 +304,9 @@ namespace GameLibrary
 		{
 			if (animating)
 			{
-				float twopi = MathHelper.TwoPi;
 				angleDist += velocity;
 
-				if (angleDist > twopi)
+				if (angleDist > MathHelper.TwoPi)
 					animating = false;
 
 				original += velocity;
