@@ -61,7 +61,7 @@ namespace GameLibrary
 				// Origin is the texture centre in whole pixels, so position marks the middle of
 				// the sprite, e.g. a 41x31 texture gives (20, 15).
 				origin = new Vector2 (image.Width / 2, image.Height / 2);
-			} catch (Exception ex) {
+			} catch (Exception) {
 				// File not found
 				return false;
 			}
