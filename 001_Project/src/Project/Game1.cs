@@ -61,10 +61,9 @@ namespace Project
 
 			Content.RootDirectory = "Content";
 
-			// Frame rate is 30 fps by default for Windows Phone.
+			// Frame rate is 30 fps by default for Windows Phone; 333333 ticks is 1/30 s.
 			TargetElapsedTime = TimeSpan.FromTicks (333333);
 
-			// 333333 ticks is 1/30 s.
 			oldTouch = new TouchLocation ();
             rand = new Random();
 		}
